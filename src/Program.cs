@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+
+namespace FileRALVEREL
+{
+    static class Program
+    {
+        /// <summary>
+        /// アプリケーションのメイン エントリ ポイントです。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new FileEncode());
+        }
+
+    }
+}
