@@ -13,7 +13,7 @@ namespace FileRALVEREL
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new FileEncode());
+            Application.Run(new FormFileRALVEREL());
         }
 
     }

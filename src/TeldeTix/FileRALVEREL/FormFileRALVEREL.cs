@@ -633,8 +633,8 @@ namespace FileRALVEREL
             data_table.Columns.Add("name", Type.GetType("System.String"));
             data_table.Columns.Add("date", Type.GetType("System.String"));
             data_table.Columns.Add("check", Type.GetType("System.Boolean"));
-            dataGridView1.DataMember = data_set.Tables[0].TableName;
             dataGridView1.DataSource = data_set;
+            dataGridView1.DataMember = data_set.Tables[0].TableName;
 
             dataGridView1.Columns[0].HeaderText = "番号";
             dataGridView1.Columns[1].HeaderText = "ファイル名";
