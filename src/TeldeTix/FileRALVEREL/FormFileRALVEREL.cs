@@ -944,7 +944,7 @@ namespace FileRALVEREL
             string path = System.IO.Path.GetDirectoryName(firstFN);
             string fname = System.IO.Path.GetFileNameWithoutExtension(firstFN);
             string ext = System.IO.Path.GetExtension(firstFN);
-            textBoxOutFile.Text = path + "\\" + fname + "-Combination" + ext;
+            textBoxOutFile.Text = System.IO.Path.Combine(path, fname + "-Combination" + ext);
         }
 
         private void dataGridView1_Sorted(object sender, EventArgs e)
