@@ -153,6 +153,22 @@ namespace FileRALVEREL.Tests
             Click("buttonRUN");
             Assert.Equal("B1\nA2\n", File.ReadAllText(output));
             Assert.False(Get<ProgressBar>("progressBar1").Visible);
+
+            // 出力先フォルダがないときはエラー表示で終わる
+            Get<TextBox>("textBoxOutFile").Text = Path.Combine(dir, "none", "out.txt");
+            string shown = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f != form) { shown = f.Text; f.Close(); timer.Stop(); break; }
+                }
+            };
+            timer.Start();
+            Click("buttonRUN");
+            Assert.Equal("エラー", shown);
+            Assert.False(Get<ProgressBar>("progressBar1").Visible);
         }
 
         [Fact]

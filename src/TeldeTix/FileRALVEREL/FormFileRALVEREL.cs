@@ -853,9 +853,9 @@ namespace FileRALVEREL
             //--------------------------------------
             // 書き込みファイルOPEN
             //--------------------------------------
-            using (System.IO.FileStream wfs = new System.IO.FileStream(textBoxOutFile.Text, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+            try
             {
-                try
+                using (System.IO.FileStream wfs = new System.IO.FileStream(textBoxOutFile.Text, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                 {
 
                     //----------------------------------
@@ -905,10 +905,10 @@ namespace FileRALVEREL
                         }
                     }
                 }
-                catch (Exception ex)
-                {
-                    MessageBox.Show("ファイル入出力エラー\r\n" + ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("ファイル入出力エラー\r\n" + ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             //
             // プログレスバー非表示
