@@ -550,7 +550,7 @@ namespace FileRALVEREL
         // 登録関係
         //-----------------------------------------------------------------------
 
-        bool loafFlag = false;
+        bool loadFlag = false;
 
         RegistryClass Registry = new RegistryClass();
 
@@ -641,7 +641,7 @@ namespace FileRALVEREL
             dataGridView1.Columns[2].HeaderText = "最終更新日時";
             dataGridView1.Columns[3].HeaderText = "結合対象";
 
-            loafFlag = true;
+            loadFlag = true;
             resize();
             dataGridView1.Columns[1].ReadOnly = true;
             dataGridView1.Columns[2].ReadOnly = true;
@@ -921,7 +921,7 @@ namespace FileRALVEREL
         //---------------------------------------------------------------------
         void resize()
         {
-            if (loafFlag)
+            if (loadFlag)
             {
                 dataGridView1.Columns[0].Width = 60;
                 dataGridView1.Columns[1].Width = dataGridView1.Width - 300;
