@@ -651,7 +651,7 @@ namespace FileRALVEREL
 
             clear();
 
-            textBoxEXT.Text = FileRALVEREL.Properties.Settings.Default.Extension.ToString();
+            textBoxEXT.Text = FileRALVEREL.Properties.Settings.Default.Extension;
             buttonSET.Enabled = false;
             buttonRESET.Enabled = false;
             //
@@ -686,7 +686,7 @@ namespace FileRALVEREL
             String  fil = "";
             if (FileRALVEREL.Properties.Settings.Default.Extension != "*")
             {
-                fil = "選択ファイル(*." + FileRALVEREL.Properties.Settings.Default.Extension.ToString() + ";)|*." + FileRALVEREL.Properties.Settings.Default.Extension.ToString() + ";|";
+                fil = "選択ファイル(*." + FileRALVEREL.Properties.Settings.Default.Extension + ";)|*." + FileRALVEREL.Properties.Settings.Default.Extension + ";|";
             }
             fil = fil + "すべてのファイル(*.*)|*.*";
             ofd.Filter = fil;
@@ -812,7 +812,7 @@ namespace FileRALVEREL
       //----------------------------------------------------------------------
       private void buttonRESET_Click(object sender, EventArgs e)
         {
-            textBoxEXT.Text = FileRALVEREL.Properties.Settings.Default.Extension.ToString();
+            textBoxEXT.Text = FileRALVEREL.Properties.Settings.Default.Extension;
             buttonSET.Enabled = false;
             buttonRESET.Enabled = false;
         }
