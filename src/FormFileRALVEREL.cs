@@ -894,7 +894,7 @@ namespace FileRALVEREL
                                 //----------------------------------
                                 while (true)
                                 {
-                                    read = rfs.Read(buf, 0, 2048);
+                                    read = rfs.Read(buf, 0, buf.Length);
                                     if (read == 0)
                                     {
                                         break;
